@@ -1,0 +1,6 @@
+// Stands in for the shooter kit's action-camera component: only enabled is used.
+using UnityEngine;
+
+public class AS_ActionCamera : MonoBehaviour
+{
+}
