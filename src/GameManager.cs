@@ -205,8 +205,7 @@ public class GameManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("level") == 9) 
 		{
 			valuegaots = 3;
-			// This label has an extra space before the slash, unlike the other levels.
-			killLabel.text = "Kills : " + DamageManager.kills + " /" + 10;
+			killLabel.text = "Kills : " + DamageManager.kills + "/" + 10;
 			
 		}
 		if (PlayerPrefs.GetInt("level") == 10) 
