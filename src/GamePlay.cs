@@ -33,8 +33,7 @@ public class GamePlay : MonoBehaviour {
 	int ab;
 	// Use this for initialization
 	void Start () {
-		// Scene indexes 1 to 12 set the targets; for 11 and 12 the hint text says 11 and 12 while
-		// the counts are 8 and 10.
+		// Scene indexes 1 to 12 set the targets.
 		if (Application.loadedLevel == 1)
 		{
 			TotalEnmyes = 1;
@@ -96,13 +95,13 @@ public class GamePlay : MonoBehaviour {
 
 		if (Application.loadedLevel == 11)
 		{
-			HintLabel.text = "Caught 11 Thief For Complete the Current Level";
+			HintLabel.text = "Caught 8 Thief For Complete the Current Level";
 			TotalEnmyes=8;
 		}
 
 		if (Application.loadedLevel == 12)
 		{
-			HintLabel.text = "Caught 12 Thief For Complete the Current Level";
+			HintLabel.text = "Caught 10 Thief For Complete the Current Level";
 			TotalEnmyes=10;
 		}
 		EnemyesLabel.text = TotalEnmyes + string.Empty;

@@ -2,6 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Commands;
 
 public class DinosaurLevelTests
 {
@@ -13,14 +14,6 @@ public class DinosaurLevelTests
 		Host.StartDino(level);
 		return Object.FindObjectOfType<GameManager>();
 	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (string command in commands)
-			Assert.Null(Host.Command(command));
-	}
-
-	static int Ads => Object.FindObjectOfType<AdmobVNTIS_Interstitial>().asked;
 
 	[Fact]
 	public void LevelStartsFrozenWithItsHintAndCount()
