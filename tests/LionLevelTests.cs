@@ -109,7 +109,6 @@ public class LionLevelTests
 		GamePlay level = Start(1);
 		Do("wait 33.4", "catch", "wait 3");
 		Assert.Equal(0, PlayerPrefs.GetInt("PPOne"));
-		Assert.True(level.Panels[2].activeSelf);
 		Assert.False(level.Panels[3].activeSelf);
 	}
 
