@@ -239,8 +239,8 @@ public class GameManager : MonoBehaviour
 
 		void checklevelunlock()
 		{
-			// A win needs zero tagged enemies while gameover is false; gameover is only set false
-			// here, so this holds whenever the enemies are gone.
+			// A win needs zero tagged enemies while gameover is false; gameovercal sets it true, so
+			// no win follows a queued game over.
 			if (enemies.Length==0 && gameover==false) 
 			{
 				PlayerPrefs.SetInt ("guishow", 2);
@@ -334,6 +334,7 @@ public class GameManager : MonoBehaviour
 
 	void gameovercal()
 	{
+		gameover = true;
 		// A 1 s delay before the panel; the time scale is still 1 until GameOverPanelCall sets it
 		// to 0.
 		Invoke("GameOverPanelCall",1f);

@@ -329,6 +329,13 @@ public class GamePlay : MonoBehaviour {
 			}
 		}
 
+		if ((Application.loadedLevel == 11 || Application.loadedLevel == 12) && TotalEnmyes <= 0 && palyerhealth > 0) 
+		{
+			StartCoroutine (waitForLevelSuccessfull());
+			LevelComplete = true;
+			EnemyesLabel.text = TotalEnmyes + "0";
+		}
+
 		    // ShowHintPanel stays true for 4 s, so a coroutine is started every frame until the
 		    // first one clears the flag.
 		    if (ShowHintPanel)
@@ -397,9 +404,7 @@ public class GamePlay : MonoBehaviour {
 		Panels [1].SetActive (false);
 		Panels [2].SetActive (true);
 		Panels [3].SetActive (false);
-		if (ab == 1) {
-			// There is no null check here, so this needs the ad object to be in the scene once ab
-			// is 1.
+		if (ab == 1 && interstitialobj != null) {
 			interstitialobj.showInterstitial ();
 			ab = 2;
 		}
@@ -416,7 +421,7 @@ public class GamePlay : MonoBehaviour {
 		LeftJoyStick.SetActive(false);
 		LionMainCamera.GetComponent<CAMRotateArroundLion>().enabled = true;
 		LionMainCamera.GetComponent<CamFollowLion>().enabled = false;
-			if (ab == 1) {
+			if (ab == 1 && interstitialobj != null) {
 				interstitialobj.showInterstitial ();
 				ab = 2;
 			}
@@ -454,7 +459,7 @@ public class GamePlay : MonoBehaviour {
 		Panels [1].SetActive (true);
 		Panels [2].SetActive (false);
 		Panels [3].SetActive (false);
-			if (ab == 1) {
+			if (ab == 1 && interstitialobj != null) {
 				interstitialobj.showInterstitial ();
 			ab = 2;
 		}

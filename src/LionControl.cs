@@ -16,10 +16,12 @@ public class LionControl : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Runs every frame while the static CaughtEnemy is true, so the bite restarts and both
-		// coroutines pile up until the first one clears the flag after 2 s.
+		// A catch is taken once: the flag is cleared, and the last catch's coroutines are stopped so
+		// that they cut this bite and lockout short no more.
 		if(TargetScript.CaughtEnemy == true)
 		{
+			TargetScript.CaughtEnemy = false;
+			StopAllCoroutines ();
 			JoyStick.GetComponent<ETCJoystick>().axisY.enable = false;
 			JoyStick.GetComponent<ETCJoystick>().axisX.enable = false;
 			gameObject.GetComponent<Animation>().Play (bite.name);
@@ -88,8 +90,8 @@ public class LionControl : MonoBehaviour {
 
 	IEnumerator waitforJoyStickenable()
 	{
-		// Movement comes back 1.5 s after the bite ends, because the flag is cleared after 2 s and
-		// this waits 3.5 s.
+		// Movement comes back 1.5 s after the bite ends, because the bite lasts 2 s and this waits
+		// 3.5 s.
 		yield return new WaitForSeconds(3.5f);
 		JoyStick.GetComponent<ETCJoystick>().axisY.enable = true;
 		JoyStick.GetComponent<ETCJoystick>().axisX.enable = true;

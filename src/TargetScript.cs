@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TargetScript : MonoBehaviour {
 	/// <summary>
-	/// Static, set on a catch; LionControl bites while it is true and clears it.
+	/// Static, set on a catch; LionControl bites once it is set, and clears it.
 	/// </summary>
 	public static bool CaughtEnemy;
 

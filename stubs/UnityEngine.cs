@@ -95,6 +95,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
+		int coroutinesStopped;
 
 		/// <summary>Calls the method after that many seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) => SceneManager.After(time, () => Call(methodName));
@@ -102,9 +103,13 @@ namespace UnityEngine
 		/// <summary>Runs the routine to its first yield, then on after each WaitForSeconds in scaled time.</summary>
 		public void StartCoroutine(IEnumerator routine)
 		{
+			int stopped = coroutinesStopped;
 			if (routine.MoveNext())
-				SceneManager.After((routine.Current as WaitForSeconds)?.seconds ?? 0, () => StartCoroutine(routine));
+				SceneManager.After((routine.Current as WaitForSeconds)?.seconds ?? 0, () => { if (stopped == coroutinesStopped) StartCoroutine(routine); });
 		}
+
+		/// <summary>Stops the routines that this behaviour started, so they run no further.</summary>
+		public void StopAllCoroutines() => coroutinesStopped++;
 	}
 
 	public class WaitForSeconds

@@ -79,10 +79,12 @@ public class DinosaurLevelTests
 	public void GoatsDownToTheLevelsValueEndTheGame()
 	{
 		GameManager game = Start(1);
-		Do("click FirstStratingGame", "eat", "eat", "wait 0.9");
+		Do("click FirstStratingGame", "eat", "eat", "wait 0.1", "kill", "kill", "wait 0.8");
 		Assert.False(game.gameoverpnl.activeSelf);
 		Do("wait 0.3");
 		Assert.True(game.gameoverpnl.activeSelf);
+		// The kills that follow a queued game over win nothing.
+		Assert.Equal(0, PlayerPrefs.GetInt("levelunlock2"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, Ads);
 	}

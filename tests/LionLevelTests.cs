@@ -82,6 +82,29 @@ public class LionLevelTests
 	}
 
 	[Fact]
+	public void ACatchSoonAfterAnotherKeepsItsOwnBiteAndLockout()
+	{
+		GamePlay level = Start(3);
+		Do("catch", "wait 2.5", "catch", "wait 1.5");
+		Assert.Equal("bite", Playing);
+		Assert.False(Joystick(level).axisY.enable || Joystick(level).axisX.enable);
+		Do("wait 2.1");
+		Assert.True(Joystick(level).axisY.enable && Joystick(level).axisX.enable);
+	}
+
+	[Fact]
+	public void SceneTwelveIsWonByItsTenthCatch()
+	{
+		GamePlay level = Start(12);
+		for (int thief = 0; thief < 10; thief++)
+			Do("catch", "wait 0.1");
+		Assert.Equal("00", level.EnemyesLabel.text);
+		Do("wait 5");
+		Assert.True(level.Panels[3].activeSelf);
+		Assert.Equal(1, Ads);
+	}
+
+	[Fact]
 	public void SceneOneStopsDrainingOnceWonAndNeverLowersItsProgressKey()
 	{
 		Start(1);
