@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
 	float time;
 	public GameObject gameplay, begain, player, camera, LevelMangerObj, AnimalAtackRedImage,PauseBtn,RadarMap;
 	int levelNumber;
-		int valuegaots,a=1;
+		int valuegaots,interstitialCall=1;
 		public GameObject[] Goat;
 		public AdmobVNTIS_Interstitial admobInter;
 
@@ -287,7 +287,8 @@ public class GameManager : MonoBehaviour
 					PlayerPrefs.SetInt("levelunlock10",1);
 				}
 				// Delays the complete panel by 1.05 s; repeated calls while still unfrozen queue
-				// several of these, which the a flag keeps from showing more than one ad.
+				// several of these, which the interstitialCall flag keeps from showing more than one
+				// ad.
 				Invoke("gamefinshdone",1.05f);
 				
 
@@ -305,7 +306,7 @@ public class GameManager : MonoBehaviour
 		Pausepnl.SetActive (true);
 		AudioListener.pause=true;
 			// Pausing shows an interstitial every time, unlike the game-over and complete panels,
-			// which are capped at one ad per scene by a.
+			// which are capped at one ad per scene by interstitialCall.
 			if (admobInter != null) {
 				admobInter.showInterstitial ();
 			}
@@ -350,11 +351,11 @@ public class GameManager : MonoBehaviour
                 AudioListener.pause=true;
                 Time.timeScale = 0;
 				PlayerPrefs.GetInt("guishow",2);
-				// a starts at 1 and becomes 2 after the first ad, so game over and level complete
-				// share a single ad per scene load.
-				if (admobInter != null && a==1) {
+				// interstitialCall starts at 1 and becomes 2 after the first ad, so game over and level
+				// complete share a single ad per scene load.
+				if (admobInter != null && interstitialCall==1) {
 				admobInter.showInterstitial ();
-				a=2;
+				interstitialCall=2;
 			}
 	}
 	void Rediamgefalse()
@@ -375,9 +376,9 @@ public class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("guishow",2);
 			lvelcmpltepnl.SetActive (true);
 			Time.timeScale = 0;
-				if (admobInter != null && a==1) {
+				if (admobInter != null && interstitialCall==1) {
 				admobInter.showInterstitial ();
-				a=2;
+				interstitialCall=2;
 			}
 		}
 		else
@@ -389,9 +390,9 @@ public class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("guishow",2);
 			lvelcompletedpnl.SetActive (true);
 			Time.timeScale = 0;
-				if (admobInter != null && a==1) {
+				if (admobInter != null && interstitialCall==1) {
 				admobInter.showInterstitial ();
-				a=2;
+				interstitialCall=2;
 			}
 		}
 	}

@@ -27,10 +27,10 @@ public class GamePlay : MonoBehaviour {
 	public GameObject HintPanel;
 	AdmobVNTIS_Interstitial interstitialobj;
 	/// <summary>
-	/// ab starts at 1 and becomes 2 after the first ad, so the pause, fail and win handlers
-	/// together show at most one ad per scene.
+	/// interstitialCall starts at 1 and becomes 2 after the first ad, so the pause, fail and win
+	/// handlers together show at most one ad per scene.
 	/// </summary>
-	int ab;
+	int interstitialCall;
 	// Use this for initialization
 	void Start () {
 		// Scene indexes 1 to 12 set the targets.
@@ -123,7 +123,7 @@ public class GamePlay : MonoBehaviour {
 				interstitialobj = GameObject.Find ("AdmobVNTISInterstitialObject").GetComponent<AdmobVNTIS_Interstitial> ();
 
 			}
-			ab = 1;
+			interstitialCall = 1;
 
 
 	}
@@ -192,7 +192,7 @@ public class GamePlay : MonoBehaviour {
 		{
 			
 			// This runs every frame while health is below 0, starting a new coroutine each time;
-			// the ab flag keeps the ad to one.
+			// the interstitialCall flag keeps the ad to one.
 			StartCoroutine (waitForLevelFailed());
 			if(Dianimationplayonce == 1)
 			{
@@ -404,9 +404,9 @@ public class GamePlay : MonoBehaviour {
 		Panels [1].SetActive (false);
 		Panels [2].SetActive (true);
 		Panels [3].SetActive (false);
-		if (ab == 1 && interstitialobj != null) {
+		if (interstitialCall == 1 && interstitialobj != null) {
 			interstitialobj.showInterstitial ();
-			ab = 2;
+			interstitialCall = 2;
 		}
 	}
 
@@ -421,9 +421,9 @@ public class GamePlay : MonoBehaviour {
 		LeftJoyStick.SetActive(false);
 		LionMainCamera.GetComponent<CAMRotateArroundLion>().enabled = true;
 		LionMainCamera.GetComponent<CamFollowLion>().enabled = false;
-			if (ab == 1 && interstitialobj != null) {
+			if (interstitialCall == 1 && interstitialobj != null) {
 				interstitialobj.showInterstitial ();
-				ab = 2;
+				interstitialCall = 2;
 			}
 		
 	}
@@ -459,9 +459,9 @@ public class GamePlay : MonoBehaviour {
 		Panels [1].SetActive (true);
 		Panels [2].SetActive (false);
 		Panels [3].SetActive (false);
-			if (ab == 1 && interstitialobj != null) {
+			if (interstitialCall == 1 && interstitialobj != null) {
 				interstitialobj.showInterstitial ();
-			ab = 2;
+			interstitialCall = 2;
 		}
 	}
 
