@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
 	float time;
 	public GameObject gameplay, begain, player, camera, LevelMangerObj, AnimalAtackRedImage,PauseBtn,RadarMap;
 	int levelNumber;
-		int valuegaots,interstitialCall=1;
+		int goatsAtGameOver,interstitialCall=1;
 		public GameObject[] Goat;
 		public AdmobVNTIS_Interstitial admobInter;
 
@@ -149,29 +149,29 @@ public class GameManager : MonoBehaviour
 			Goat = GameObject.FindGameObjectsWithTag ("Goats");
 		if (PlayerPrefs.GetInt("level") == 1) 
 		{
-			// valuegaots is the number of "Goats" objects at which the game is lost; level 6 and 8
-			// leave it at its previous value, which is 0 on a fresh scene.
-			valuegaots = 3;
+			// goatsAtGameOver is the number of "Goats" objects at which the game is lost; level 6 and
+			// 8 leave it at its previous value, which is 0 on a fresh scene.
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 2;
 		}
 
 		if (PlayerPrefs.GetInt("level") == 2) 
 		{
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 3;
 			
 		}
 
 		if (PlayerPrefs.GetInt("level") == 3) 
 		{
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 4;
 			
 		}
 
 		if (PlayerPrefs.GetInt("level") == 4) 
 		{
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 5;
 			
 		}
@@ -179,7 +179,7 @@ public class GameManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("level") == 5) 
 		{
 			
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 6;
 			
 		}
@@ -192,7 +192,7 @@ public class GameManager : MonoBehaviour
 		if (PlayerPrefs.GetInt("level") == 7) 
 		{
 			
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 8;
 			
 		}
@@ -204,14 +204,14 @@ public class GameManager : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt("level") == 9) 
 		{
-			valuegaots = 3;
+			goatsAtGameOver = 3;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 10;
 			
 		}
 		if (PlayerPrefs.GetInt("level") == 10) 
 		{
 			
-			valuegaots = 11;
+			goatsAtGameOver = 11;
 			killLabel.text = "Kills : " + DamageManager.kills + "/" + 11;
 			
 		}
@@ -225,13 +225,13 @@ public class GameManager : MonoBehaviour
 
 		void ChecGameover()
 		{
-			// The loss fires when the "Goats" count exactly equals valuegaots; a count that skips
-			// past that value never triggers it.
-			if (valuegaots == Goat.Length) {
+			// The loss fires when the "Goats" count exactly equals goatsAtGameOver; a count that
+			// skips past that value never triggers it.
+			if (goatsAtGameOver == Goat.Length) {
 				gameovercal ();
 			}
 
-			if (PlayerPrefs.GetInt ("level") == 10 && valuegaots == Goat.Length) {
+			if (PlayerPrefs.GetInt ("level") == 10 && goatsAtGameOver == Goat.Length) {
 				gameovercal ();
 
 			}
