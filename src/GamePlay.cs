@@ -320,7 +320,7 @@ public class GamePlay : MonoBehaviour {
 		if (Application.loadedLevel == 10 && TotalEnmyes <= 0 && palyerhealth > 0) 
 		{
 			// Scene 10 waits 3 s instead of 5 s and does not show an ad or hide the joystick.
-			StartCoroutine (waitForLevelSuccessfull12());
+			StartCoroutine (waitForLevelTenSuccessfull());
 			LevelComplete = true;
 			EnemyesLabel.text = TotalEnmyes + "0";
 			if (PlayerPrefs.GetInt ("PPTen") < 10) 
@@ -428,7 +428,7 @@ public class GamePlay : MonoBehaviour {
 		
 	}
 
-	IEnumerator waitForLevelSuccessfull12()
+	IEnumerator waitForLevelTenSuccessfull()
 	{
 		yield return new WaitForSeconds(3f);
 		Time.timeScale = 0;

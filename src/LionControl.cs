@@ -72,9 +72,9 @@ public class LionControl : MonoBehaviour {
 	public void AttackButton()
 	{
 		gameObject.GetComponent<Animation>().Play (bite.name);
-		StartCoroutine (waitforIdealAnimationPlayAfterjump() );
+		StartCoroutine (waitforIdleAnimationPlayAfterAttack() );
 	}
-	IEnumerator waitforIdealAnimationPlayAfterjump()
+	IEnumerator waitforIdleAnimationPlayAfterAttack()
 	{
 		yield return new WaitForSeconds(2f);
 		gameObject.GetComponent<Animation>().Play (idle.name);
